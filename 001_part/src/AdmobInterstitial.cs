@@ -1,0 +1,36 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class AdmobInterstitial : MonoBehaviour
+{
+	[NonSerialized]
+	private static AdmobInterstitial s_Controller;
+	[NonSerialized]
+	private static AndroidJavaObject jo;
+	[NonSerialized]
+	public static string InterUnit_Id = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
+	[NonSerialized]
+	private static int iTime;
+
+	public bool bol_ = true; 
+
+	public virtual void Awake ()
+	{
+		s_Controller = this; 
+		// Runs before Update, so jo is non-null when polled.
+		jo = new AndroidJavaObject ("com.example.googleplayplugin.playads");
+		jo.Call ("playintads",InterUnit_Id );
+	}
+
+	public virtual void Update ()
+	{
+		// Polled every frame; the bol_ check and its reset before displaying ensure the
+		// interstitial is shown at most once per component instance.
+		if (jo.Call<bool> ("isInterstitialLoaded") == true && bol_ == true) {
+			bol_ = false;
+			jo.Call ("displayInterstitial");
+		} 
+	}
+
+}
