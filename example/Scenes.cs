@@ -27,9 +27,12 @@ public static class Scenes
 	{
 		Frame ();
 		var method = typeof (MainMenu).GetMethod (button);
-		var arrow = button == "NextBusButton" ? menu?.nextbussprite : button == "PreviousBusButton" ? menu?.previousbussprite : null;
-		if (menu == null || method == null) System.Console.WriteLine ("no button " + button);
-		else if (arrow == null || arrow.alpha > 0) method.Invoke (menu, null);
+		if (menu == null || method == null) {
+			System.Console.WriteLine ("no button " + button);
+			return;
+		}
+		var arrow = button == "NextBusButton" ? menu.nextbussprite : button == "PreviousBusButton" ? menu.previousbussprite : null;
+		if (arrow == null || arrow.alpha > 0) method.Invoke (menu, null);
 	}
 
 	static void Build (int index)
