@@ -75,12 +75,13 @@ public class GameTests
 		Scenes.Click ("NextBusButton");
 		PlayerPrefs.SetInt ("ExperiencePoints", 4999);
 		Scenes.Click ("SelectBusButton");
+		Scenes.Frame ();
 		Assert.Equal ((4999, 0, "Earn more XP to Unlock this bus"), (PlayerPrefs.GetInt ("ExperiencePoints"), PlayerPrefs.GetInt ("bus2"), menu.xplabel.text));
 		PlayerPrefs.SetInt ("ExperiencePoints", 6000);
 		Scenes.Click ("SelectBusButton");
 		Assert.Equal ((1000, 1), (PlayerPrefs.GetInt ("ExperiencePoints"), PlayerPrefs.GetInt ("bus2")));
 		Scenes.Frame ();
-		Assert.Equal ("SELECT", menu.selectlabel.text);
+		Assert.Equal (("SELECT", "Unlock for 5,000 Experience Points"), (menu.selectlabel.text, menu.xplabel.text));
 	}
 
 	[Fact]

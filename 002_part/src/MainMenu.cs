@@ -37,6 +37,7 @@ public class MainMenu : MonoBehaviour
 	private bool movetopoint1;
 	private int counter;
 	private int temp; 
+	private bool earnmorexp;
 
 	void Start()
 	{
@@ -132,6 +133,12 @@ public class MainMenu : MonoBehaviour
 			previousbussprite.alpha = 0;
 			selectlabel.text = "SELECT";
 			xplabel.text = string.Empty;
+		}
+		// The warning from SelectBusButton stays over the price until the bus is unlocked or another
+		// bus is shown.
+		if (earnmorexp && selectlabel.text == "UNLOCK")
+		{
+			xplabel.text = "Earn more XP to Unlock this bus";
 		}
 
 
@@ -247,6 +254,7 @@ public class MainMenu : MonoBehaviour
 	/// </summary>
 	public void NextBusButton()
 	{
+		earnmorexp = false;
 		buses [counter].SetActive (false);
 		counter++;
 		buses [counter].SetActive (true);
@@ -258,6 +266,7 @@ public class MainMenu : MonoBehaviour
 	/// </summary>
 	public void PreviousBusButton()
 	{
+		earnmorexp = false;
 		buses [counter].SetActive (false);
 		counter--;
 		buses [counter].SetActive (true);
@@ -294,6 +303,7 @@ public class MainMenu : MonoBehaviour
 			else 
 			{
 				xplabel.text = "Earn more XP to Unlock this bus";
+				earnmorexp = true;
 			}
 		} 
 		else if (counter == 1 && selectlabel.text == "SELECT")
@@ -314,6 +324,7 @@ public class MainMenu : MonoBehaviour
 			else 
 			{
 				xplabel.text = "Earn more XP to Unlock this bus";
+				earnmorexp = true;
 			}
 		} 
 		else if (counter == 2 && selectlabel.text == "SELECT")
@@ -335,6 +346,7 @@ public class MainMenu : MonoBehaviour
 			else 
 			{
 				xplabel.text = "Earn more XP to Unlock this bus";
+				earnmorexp = true;
 			}
 		} 
 		else if (counter == 3 && selectlabel.text == "SELECT")
@@ -357,6 +369,7 @@ public class MainMenu : MonoBehaviour
 			else 
 			{
 				xplabel.text = "Earn more XP to Unlock this bus";
+				earnmorexp = true;
 			}
 		} 
 		else if (counter == 4 && selectlabel.text == "SELECT")
