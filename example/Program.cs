@@ -52,7 +52,7 @@ static class Program
 			Scenes.passenger.GetComponent<PassengerAI> ().onboard, Scenes.passenger.GetComponent<Animator> ().GetBool ("Walk")) : "gone";
 		return string.Format ("level {0} | bus {1} yaw {2:0.#} | passenger {3} | start {4} | destination {5} | on board {6} delivered {7} | XP {8} | minimap heading {9:0.#} | effect {10}",
 			Application.loadedLevel - 1, Scenes.bus.transform.position, Scenes.bus.transform.eulerAngles.y, passenger, Station (Scenes.start), Station (Scenes.destination),
-			General.passenersonboard, General.passengercounters, General.ExperiencePoints, Scenes.map.transform.eulerAngles.y,
+			General.passengersonboard, General.passengercounters, General.ExperiencePoints, Scenes.map.transform.eulerAngles.y,
 			Engine.scene.Contains (Scenes.effect) ? Scenes.effect.transform.position.ToString () : "gone");
 	}
 

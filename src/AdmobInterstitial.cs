@@ -13,7 +13,7 @@ public class AdmobInterstitial : MonoBehaviour
 	[NonSerialized]
 	private static int iTime;
 
-	public bool bol_ = true; 
+	public bool showInterstitial = true; 
 
 	public virtual void Awake ()
 	{
@@ -25,10 +25,10 @@ public class AdmobInterstitial : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		// Polled every frame; the bol_ check and its reset before displaying ensure the
+		// Polled every frame; the showInterstitial check and its reset before displaying ensure the
 		// interstitial is shown at most once per component instance.
-		if (jo.Call<bool> ("isInterstitialLoaded") == true && bol_ == true) {
-			bol_ = false;
+		if (jo.Call<bool> ("isInterstitialLoaded") == true && showInterstitial == true) {
+			showInterstitial = false;
 			jo.Call ("displayInterstitial");
 		} 
 	}

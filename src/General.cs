@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public static class General {
 
-	public static int passenersonboard;
+	public static int passengersonboard;
 	public static int passengercounters;
 
 	public static int ExperiencePoints {

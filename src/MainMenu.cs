@@ -36,7 +36,7 @@ public class MainMenu : MonoBehaviour
 	private bool movetopoint2;
 	private bool movetopoint1;
 	private int counter;
-	private int temp; 
+	private int experiencepoints; 
 	private bool earnmorexp;
 
 	void Start()
@@ -293,11 +293,11 @@ public class MainMenu : MonoBehaviour
 		{
 			// This checks the balance before deducting, so experience points never go negative.
 			// Example: 12,000 minus 10,000 leaves 2,000 and unlocks bus 3.
-			temp = PlayerPrefs.GetInt ("ExperiencePoints");
-			if (temp >= 5000) 
+			experiencepoints = PlayerPrefs.GetInt ("ExperiencePoints");
+			if (experiencepoints >= 5000) 
 			{
-				temp -= 5000;
-				PlayerPrefs.SetInt ("ExperiencePoints",temp);
+				experiencepoints -= 5000;
+				PlayerPrefs.SetInt ("ExperiencePoints",experiencepoints);
 				PlayerPrefs.SetInt ("bus2",1);
 			}  
 			else 
@@ -314,11 +314,11 @@ public class MainMenu : MonoBehaviour
 		}
 		if (counter == 2 && selectlabel.text == "UNLOCK") 
 		{
-			temp = PlayerPrefs.GetInt ("ExperiencePoints");
-			if (temp >= 10000) 
+			experiencepoints = PlayerPrefs.GetInt ("ExperiencePoints");
+			if (experiencepoints >= 10000) 
 			{
-				temp -= 10000;
-				PlayerPrefs.SetInt ("ExperiencePoints",temp);
+				experiencepoints -= 10000;
+				PlayerPrefs.SetInt ("ExperiencePoints",experiencepoints);
 				PlayerPrefs.SetInt ("bus3",1);
 			} 
 			else 
@@ -336,11 +336,11 @@ public class MainMenu : MonoBehaviour
 
 		if (counter == 3 && selectlabel.text == "UNLOCK") 
 		{
-			temp = PlayerPrefs.GetInt ("ExperiencePoints");
-			if (temp >= 20000) 
+			experiencepoints = PlayerPrefs.GetInt ("ExperiencePoints");
+			if (experiencepoints >= 20000) 
 			{
-				temp -= 20000;
-				PlayerPrefs.SetInt ("ExperiencePoints",temp);
+				experiencepoints -= 20000;
+				PlayerPrefs.SetInt ("ExperiencePoints",experiencepoints);
 				PlayerPrefs.SetInt ("bus4",1);
 			}  
 			else 
@@ -359,11 +359,11 @@ public class MainMenu : MonoBehaviour
 
 		if (counter == 4 && selectlabel.text == "UNLOCK") 
 		{
-			temp = PlayerPrefs.GetInt ("ExperiencePoints");
-			if (temp >= 50000) 
+			experiencepoints = PlayerPrefs.GetInt ("ExperiencePoints");
+			if (experiencepoints >= 50000) 
 			{
-				temp -= 50000;
-				PlayerPrefs.SetInt ("ExperiencePoints",temp);
+				experiencepoints -= 50000;
+				PlayerPrefs.SetInt ("ExperiencePoints",experiencepoints);
 				PlayerPrefs.SetInt ("bus5",1);
 			}  
 			else 

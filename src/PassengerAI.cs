@@ -50,7 +50,7 @@ public class PassengerAI : MonoBehaviour {
 					// The passenger reappears at the bus because it was parked at the origin while
 					// riding.
 					transform.position = bus.transform.position;
-					General.passenersonboard -=1;
+					General.passengersonboard -=1;
 					General.passengercounters +=1;
 
 					General.ExperiencePoints += 1500;
@@ -83,9 +83,9 @@ public class PassengerAI : MonoBehaviour {
 		}
 
 
-	void OnTriggerEnter(Collider sam) 
+	void OnTriggerEnter(Collider other) 
 	{
-		if (sam.gameObject.tag == "Vehicle") {
+		if (other.gameObject.tag == "Vehicle") {
 		
 			onboard = true;
 			// The passenger is moved to the origin and its collider turned off, so it is out of
@@ -95,7 +95,7 @@ public class PassengerAI : MonoBehaviour {
 			startbusstation.GetComponent <BusArrived>().stopparticleeffect = true;
 			startbusstation.GetComponent <BusArrived>().camera2.SetActive(false);
 			startbusstation.GetComponent <BusArrived>().stationmarker.SetActive (false);
-			General.passenersonboard +=1;
+			General.passengersonboard +=1;
 
 		}
 	}

@@ -12,7 +12,7 @@ public class GameTests
 	public GameTests ()
 	{
 		Engine.Reset ();
-		General.passenersonboard = General.passengercounters = MainMenu.colorselect = 0;
+		General.passengersonboard = General.passengercounters = MainMenu.colorselect = 0;
 		StartAppWrapper.shown = StartAppWrapper.loaded = com.example.googleplayplugin.playads.displayed = 0;
 		Scenes.Load (1);
 		menu = Scenes.menu;
@@ -126,7 +126,7 @@ public class GameTests
 	{
 		Scenes.Wait (1);
 		Assert.Equal (1, com.example.googleplayplugin.playads.displayed);
-		Assert.False (Engine.scene.Find (o => o.GetComponent<AdmobInterstitial> () != null).GetComponent<AdmobInterstitial> ().bol_);
+		Assert.False (Engine.scene.Find (o => o.GetComponent<AdmobInterstitial> () != null).GetComponent<AdmobInterstitial> ().showInterstitial);
 	}
 
 	[Fact]
@@ -155,12 +155,12 @@ public class GameTests
 		var start = Scenes.start.GetComponent<BusArrived> ();
 		Assert.True (ai.onboard && !passenger.GetComponent<CapsuleCollider> ().enabled);
 		Assert.False (start.camera2.activeSelf || start.stationmarker.activeSelf || Scenes.start.GetComponent<ParticleSystem> ().isPlaying);
-		Assert.Equal ((0f, 1), (passenger.transform.position.magnitude, General.passenersonboard));
+		Assert.Equal ((0f, 1), (passenger.transform.position.magnitude, General.passengersonboard));
 
 		Scenes.bus.transform.position = new Vector3 (0, 0, 99.2f);
 		Scenes.Wait (0.06f);
 		Assert.True ((passenger.transform.position - Scenes.bus.transform.position).magnitude < 0.1f);
-		Assert.Equal ((0, 1, 1500), (General.passenersonboard, General.passengercounters, PlayerPrefs.GetInt ("ExperiencePoints")));
+		Assert.Equal ((0, 1, 1500), (General.passengersonboard, General.passengercounters, PlayerPrefs.GetInt ("ExperiencePoints")));
 		var destination = Scenes.destination.GetComponent<BusArrived> ();
 		Scenes.Wait (1);
 		Assert.True (destination.camera2.activeSelf && destination.stationmarker.activeSelf);
