@@ -1,16 +1,10 @@
 using UnityEngine;
-using System;
 
-[Serializable]
 public class AdmobInterstitial : MonoBehaviour
 {
-	[NonSerialized]
 	private static AdmobInterstitial s_Controller;
-	[NonSerialized]
 	private static AndroidJavaObject jo;
-	[NonSerialized]
 	public static string InterUnit_Id = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
-	[NonSerialized]
 	private static int iTime;
 
 	public bool showInterstitial = true; 
