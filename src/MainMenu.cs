@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Menu controller: steps through the bus previews, spends experience points to unlock buses, and

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
-namespace UnityEngine.UI { }
-
 namespace UnityEngine
 {
 	public enum KeyCode { Escape }
